@@ -1,0 +1,26 @@
+using UnityEngine;
+
+public class SinaWeiboScoreScript : MonoBehaviour {
+
+	public AudioClip clickSound;
+
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+
+	void OnClick() {
+		// The last stored score is the one shared.
+		int score = PlayerPrefs.GetInt("SCORE");
+		SharePlugin.shareScoreSinaWeibo(score);
+
+		GetComponent<AudioSource>().PlayOneShot(clickSound, 1f);
+
+		FlurryPlugin.logEvent("SinaWeiboScore");
+	}
+}
