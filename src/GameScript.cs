@@ -8,8 +8,8 @@ public class GameScript : MonoBehaviour {
 
 	public GameObject ballPrefab;
 
-	private List<GameObject> lossGlasses = new List<GameObject>();
-	private List<Vector3> lossPositions = new List<Vector3>();
+	// Each lost glass with the position where it was lost.
+	private Dictionary<GameObject, Vector3> lossGlasses = new Dictionary<GameObject, Vector3>();
 
 	// Use this for initialization
 	void Start () {
@@ -18,24 +18,22 @@ public class GameScript : MonoBehaviour {
 	}
 
 	public void addLossGlass(GameObject glass) {
-		lossGlasses.Add(glass);
-		lossPositions.Add(glass.transform.position);
+		lossGlasses[glass] = glass.transform.position;
 	}
 
 	/// <summary>
 	/// Each lost glass gets a ball back and moves back to where it was lost.
 	/// </summary>
 	public void rebirthLossBalls() {
-		for (int i = 0; i < lossGlasses.Count; i++) {
-			GameObject glass = lossGlasses[i];
+		foreach (KeyValuePair<GameObject, Vector3> loss in lossGlasses) {
+			GameObject glass = loss.Key;
 
 			GameObject ball = (GameObject)Instantiate(ballPrefab);
 			ball.transform.parent = glass.transform;
 
 			glass.GetComponent<GlassScript>().isGone = false;
-			iTween.MoveTo(glass, lossPositions[i], 1.0f);
+			iTween.MoveTo(glass, loss.Value, 1.0f);
 		}
 		lossGlasses.Clear();
-		lossPositions.Clear();
 	}
 }
