@@ -78,6 +78,7 @@ public static class Scene {
 		for (float t = 0; t < seconds - .01f; t += .1f) {
 			Time.deltaTime = .1f * Time.timeScale;
 			foreach (GameObject go in objects.ToArray()) go.SendMessage("Update");
+			WaitForEndOfFrame.resume();
 		}
 	}
 
@@ -151,8 +152,10 @@ public static class Program {
 		}
 
 		step("the calls that the game's other scenes make");
-		SharePlugin.shareFacebook();
 		SharePlugin.shareScoreFacebook(PlayerPrefs.GetInt("SCORE"));
+		Scene.update(.1f);
+		SharePlugin.shareFacebook();
+		Scene.update(.1f);
 		LeaderboardPlugin.reportScore(PlayerPrefs.GetInt("SCORE"));
 
 		step("on a Chinese device");
@@ -162,5 +165,6 @@ public static class Program {
 		Console.WriteLine("label: " + label.text);
 		Scene.click(buttons[7]);
 		SharePlugin.shareFacebook();
+		Scene.update(.1f);
 	}
 }

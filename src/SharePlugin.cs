@@ -1,7 +1,10 @@
 using UnityEngine;
+using System.Collections;
 using System.Runtime.InteropServices;
 
 public class SharePlugin : MonoBehaviour {
+
+	static SharePlugin instance;
 
 	[DllImport ("__Internal")] 
 	private static extern void _shareFacebook(string shareText, string shareImagePath);
@@ -42,8 +45,7 @@ public class SharePlugin : MonoBehaviour {
 
 		//facebook login
 		if (!FB.IsLoggedIn) {
-			// After login, LoginCallback posts the plain share text, not the score text.
-			FB.Login("email,publish_actions", LoginCallback);
+			FB.Login("email,publish_actions", result => LoginCallback(result, shareText));
 		}else {
 			//share
 			shareFacebookAndroid(shareText);
@@ -57,7 +59,7 @@ public class SharePlugin : MonoBehaviour {
 		//facebook login
 		if (!FB.IsLoggedIn) {
 			Debug.Log ("no log...");
-			FB.Login("email,publish_actions", LoginCallback);
+			FB.Login("email,publish_actions", result => LoginCallback(result, shareText));
 		}else {
 			//share
 			Debug.Log ("loged...");
@@ -65,7 +67,7 @@ public class SharePlugin : MonoBehaviour {
 		}
 	}
 
-	static void LoginCallback(FBResult result)
+	static void LoginCallback(FBResult result, string shareText)
 	{
 		
 		string lastResponse = null;
@@ -79,7 +81,6 @@ public class SharePlugin : MonoBehaviour {
 		else
 		{
 			lastResponse = "Login was successful!";
-			string shareText = LocalizationPlugin.getShareString(LocalizationPlugin.SocialPlatform.FACEBOOK);
 			shareFacebookAndroid(shareText);
 		}
 		
@@ -87,6 +88,13 @@ public class SharePlugin : MonoBehaviour {
 	}
 
 	public static void shareFacebookAndroid(string shareText) {
+		if (instance == null) instance = new GameObject("SharePlugin").AddComponent<SharePlugin>();
+		// The frame buffer can be read only once the frame is drawn.
+		instance.StartCoroutine(shareScreenAtEndOfFrame(shareText));
+	}
+
+	static IEnumerator shareScreenAtEndOfFrame(string shareText) {
+		yield return new WaitForEndOfFrame();
 
 		//save share image
 		int width = Screen.width;
@@ -96,6 +104,7 @@ public class SharePlugin : MonoBehaviour {
 		tex.ReadPixels(new Rect(0, 0, width, height), 0, 0);
 		tex.Apply();
 		byte[] bytes = tex.EncodeToPNG();
+		Destroy(tex);
 
 		WWWForm wwwForm = new WWWForm();
 		wwwForm.AddBinaryData( "image", bytes, "Screenshot.png");

@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine: the members that src/ and the example call, with no renderer, scene or device.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
@@ -13,6 +14,9 @@ namespace UnityEngine {
 		public static Object Instantiate (GameObject original) {
 			return new GameObject(original.name);
 		}
+
+		// No native memory to release.
+		public static void Destroy (Object obj) {}
 	}
 
 	public class Component : Object {
@@ -21,7 +25,28 @@ namespace UnityEngine {
 		public T GetComponent<T> () where T : Component { return gameObject.GetComponent<T>(); }
 	}
 
-	public class MonoBehaviour : Component {}
+	public class MonoBehaviour : Component {
+		public void StartCoroutine (IEnumerator routine) {
+			if (routine.MoveNext()) WaitForEndOfFrame.waiting.Add(routine);
+		}
+	}
+
+	public class WaitForEndOfFrame {
+		internal static List<IEnumerator> waiting = new List<IEnumerator>();
+		internal static bool frameDrawn;
+
+		// The engine's end of frame: the frame is drawn, and the coroutines that wait for it go on.
+		public static void resume () {
+			List<IEnumerator> routines = new List<IEnumerator>(waiting);
+			waiting.Clear();
+			frameDrawn = true;
+			try {
+				foreach (IEnumerator routine in routines) if (routine.MoveNext()) waiting.Add(routine);
+			} finally {
+				frameDrawn = false;
+			}
+		}
+	}
 
 	public class GameObject : Object {
 		public Transform transform;
@@ -167,8 +192,10 @@ namespace UnityEngine {
 			pixels = new byte[width * height * 3];
 		}
 
-		// No renderer: the pixels stay blank.
-		public void ReadPixels (Rect source, int destX, int destY) {}
+		// No renderer: the pixels stay blank, and are undefined before the frame is drawn.
+		public void ReadPixels (Rect source, int destX, int destY) {
+			if (!WaitForEndOfFrame.frameDrawn) Debug.Log("Error: ReadPixels called before the frame is drawn");
+		}
 
 		public void Apply () {}
 

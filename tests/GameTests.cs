@@ -211,15 +211,19 @@ public class GameTests {
 	[Fact]
 	public void FacebookShareLogsInPostsAndAlerts () {
 		wheel.gameObject.SendMessage("Start");
-		string share = log(SharePlugin.shareFacebook);
+		string share = log(() => { SharePlugin.shareFacebook(); Scene.update(.1f); });
 		Assert.Contains("FB.Login", share);
 		Assert.Contains("FB.API POST me/photos: Catch the balls", share);
 		Assert.Contains("AlertPlugin.alert(Share, Share succeeded!, OK)", share);
+		Assert.DoesNotContain("ReadPixels", share);
 
 		FB.ApiError = "refused";
-		string failed = log(() => SharePlugin.shareScoreFacebook(7));
+		string failed = log(() => { SharePlugin.shareScoreFacebook(7); Scene.update(.1f); });
 		Assert.Contains("FB.API POST me/photos: I caught 7 balls", failed);
 		Assert.Contains("AlertPlugin.alert(Share, Share failed!, OK)", failed);
+
+		FB.IsLoggedIn = false;
+		Assert.Contains("FB.API POST me/photos: I caught 8 balls", log(() => { SharePlugin.shareScoreFacebook(8); Scene.update(.1f); }));
 	}
 
 	[Fact]
